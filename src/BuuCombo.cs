@@ -3,7 +3,7 @@ using System.Collections;
 using Assets.SRC.codes.enemy;
 using Assets.SRC.codes.skill;
 
-public class BuuCombo : SkillCenter
+public class BuuCombo : AbstractSkillCenter
 {
     public float skillTime;
 

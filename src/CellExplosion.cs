@@ -1,7 +1,7 @@
 using UnityEngine;
 using Assets.SRC.codes.skill;
 
-public class CellExplosion : SkillCenter 
+public class CellExplosion : AbstractSkillCenter 
 {
     public bool isExplosion;
     public GameObject explosionObject;

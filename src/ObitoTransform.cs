@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ObitoTransform : SkillCenter {
+public class ObitoTransform : AbstractSkillCenter {
 
 	public PlayerController playerController;
 	public GameObject counter;

@@ -524,7 +524,7 @@ public class PlayerController : AbstractPlayerController {
             isDie = true;
             StopAllCoroutines();
 
-            SkillCenter.instance.StopAllCoroutines();
+            AbstractSkillCenter.instance.StopAllCoroutines();
 
             // The player faces the attacker's side and is knocked the other way. For example,
             // "right" faces right and pushes left and up.

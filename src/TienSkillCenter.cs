@@ -3,7 +3,7 @@ using System.Collections;
 using Assets.SRC.codes.enemy;
 using UnityEngine.UI;
 
-public class TienSkillCenter : SkillCenter
+public class TienSkillCenter : AbstractSkillCenter
 {
     public float deltaYFly;
     public float skillTime;
