@@ -18,7 +18,10 @@ public class AbstractSkill2 : MonoBehaviour {
     public virtual void TurnRight(){}
 
     public virtual void UseSkill(){
-        
+        StopOtherSkillThread();
+
+        animator.Play(this.name);
+        PlayerController.Instance.UseSkill();
     }
 
     /// <summary>

@@ -14,7 +14,10 @@ public class AbstractSkillCenter : MonoBehaviour
     }
 
     public virtual void UseSkill(){
+        StopOtherSkillThread();
 
+        animator.Play(this.name);
+        PlayerController.Instance.UseSkill();
     }
 
     /// <summary>

@@ -249,6 +249,16 @@ public class CharacterSystem : MonoBehaviour
 	}
 
 	/**
+	 * Play button: starts the fight with the current character if it can be played.
+	 **/
+	public void Play(){
+		if (CanPlay ()) {
+			SaveCurrentId ();
+			SceneManager.LoadScene ("GamePlay");
+		}
+	}
+
+	/**
 	 * Unlock character.
 	 **/
 	public void Unlock(){
