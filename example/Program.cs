@@ -14,7 +14,7 @@ while ((line = Console.ReadLine()) != null)
 {
     var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
     if (words.Length == 0) continue;
-    float seconds = 1;
+    float seconds = 0.3f;
     try
     {
         switch (words[0])

@@ -13,7 +13,7 @@ namespace UnityEngine
         internal static List<GameObject> roots = new List<GameObject>();
         internal static HashSet<GameObject> doomed = new HashSet<GameObject>();
         internal static bool loading;
-        public static int frame;
+        internal static int frame;
 
         /// <summary>An object kept out of the scene: no callbacks, no physics, never hit.</summary>
         public static GameObject Prefab(string name)
