@@ -17,7 +17,10 @@ public class PlayerTests : GameTest
         Assert.Single(AudioSource.played, c => c.StartsWith("hitSound"));
         Assert.Equal("Idle", State(p));
         Assert.False(p.isUsingSkill);
-        Assert.Equal(2, p.currentTypeAttack);
+        Input.Key(KeyCode.RightArrow);
+        Host.Run(0.3f);
+        Assert.Equal("Attack2", State(p));
+        Assert.Equal(1, p.currentTypeAttack);
     }
 
     [Fact]
