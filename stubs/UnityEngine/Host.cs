@@ -32,7 +32,6 @@ namespace UnityEngine
             foreach (var r in roots) r.scene = false;
             roots.Clear();
             doomed.Clear();
-            Time.timeScale = 1;
         }
 
         /// <summary>Clears the scene, builds a new one, then wakes all its objects, as a scene load does.</summary>
