@@ -218,9 +218,6 @@ public class PlayerController : AbstractPlayerController {
     /// is met, Attack runs once on arrival.
     /// </summary>
     public virtual IEnumerator Move(Vector2 target){
-        // Every dash resets attackLength to 0.8, replacing whatever normal or super length was set
-        // before.
-        attackLength = 0.8f;
         rig2D.isKinematic = true;
         bool stopMove = false;
 

@@ -166,6 +166,10 @@ public class PlayerTests : GameTest
         p.maxTypeAtkInSuperState = 3;
         p.TransformToSuperState();
         Assert.Equal((15f, 1.2f, 4f, 3, 0.7f), (p.moveSpeed, p.attackLength, p.distanceMove, p.maxTypeAttack, p.DELAY_MISS));
+        Input.Key(KeyCode.RightArrow);
+        Host.Step();
+        Assert.Equal(("Attack1Super", 1.2f), (State(p), p.attackLength));
+        Host.Run(1f);
         p.FinishSuperState();
         Assert.Equal((10f, 0.8f, 3f, 2, 0.4f), (p.moveSpeed, p.attackLength, p.distanceMove, p.maxTypeAttack, p.DELAY_MISS));
         p.BuffAttack();
