@@ -218,6 +218,9 @@ public class PlayerController : AbstractPlayerController {
     /// is met, Attack runs once on arrival.
     /// </summary>
     public virtual IEnumerator Move(Vector2 target){
+        // Every dash uses the attack length of the current state: the super length, or the normal
+        // length cached in Awake.
+        attackLength = isInSuperState ? superAtkLength : normalAtkLength;
         rig2D.isKinematic = true;
         bool stopMove = false;
 
