@@ -22,7 +22,7 @@ public abstract class AbstractPlayerController : MonoBehaviour
     public int maxTypeAtkInSuperState;
     public bool isInSuperState;
 
-    protected RaycastHit2D[] cz;
+    protected RaycastHit2D[] hits;
 
     public string currentDirection = "right";
 

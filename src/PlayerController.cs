@@ -230,10 +230,10 @@ public class PlayerController : AbstractPlayerController {
         while (Vector2.Distance(gameObject.transform.position, target) > 0 && !stopMove) //stop when we reach the target
         {
             transform.position = Vector3.MoveTowards(transform.position, target, moveSpeed * Time.deltaTime);
-            cz = detector.DetectedCollision((Vector2)boxCollider.bounds.center, currentDirection == "right" ? Vector2.right : Vector2.left, attackLength);
-            if (cz.Length > 1 && !hasAttacked)
+            hits = detector.DetectedCollision((Vector2)boxCollider.bounds.center, currentDirection == "right" ? Vector2.right : Vector2.left, attackLength);
+            if (hits.Length > 1 && !hasAttacked)
             {
-                foreach (RaycastHit2D cast in cz)
+                foreach (RaycastHit2D cast in hits)
                 {
                     if (cast.collider.tag == "Enemy")
                     {
@@ -264,9 +264,9 @@ public class PlayerController : AbstractPlayerController {
     /// </summary>
     public virtual void CastAttack(){
         bool atkHit = false;
-        cz = detector.DetectedCollision((Vector2)boxCollider.bounds.center, currentDirection == "right" ? Vector2.right : Vector2.left, attackLength);
-        if(cz.Length > 1){
-            foreach(RaycastHit2D cast in cz){
+        hits = detector.DetectedCollision((Vector2)boxCollider.bounds.center, currentDirection == "right" ? Vector2.right : Vector2.left, attackLength);
+        if(hits.Length > 1){
+            foreach(RaycastHit2D cast in hits){
                 if(cast.collider.tag == "Enemy"){
 
                     SoundManager.Instance.MakeRandomHitSound();
