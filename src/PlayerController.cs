@@ -85,7 +85,7 @@ public class PlayerController : AbstractPlayerController {
     public float delayThrow = 0.15f;
 
     public bool isInvisible = false;
-    public static float INVISiBLE_COOLDOWN = 1.5f;
+    public static float INVISIBLE_COOLDOWN = 1.5f;
 
     /// <summary>
     /// Taps in the bottom fifth of the screen never dash. A tap exactly on the horizontal centre
@@ -450,7 +450,7 @@ public class PlayerController : AbstractPlayerController {
     public IEnumerator BlinkOut(){
         
         canGetHit = false;
-        invisibleTime = INVISiBLE_COOLDOWN;
+        invisibleTime = INVISIBLE_COOLDOWN;
         for (double i = 0; i < 1; i += blinkTime * (1/ duration))
         {
             sprite.enabled = !sprite.enabled;
