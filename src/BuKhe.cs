@@ -32,7 +32,7 @@ public class BuKhe : AbstractSkill3
 
     public void GenBuKheSkillEffect(){
 
-        GameObject newObject = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+        GameObject newObject = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation);
         // SendMessage needs a SetDirection receiver on the effect; otherwise Unity logs an error.
         newObject.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
 

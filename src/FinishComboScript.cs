@@ -10,7 +10,7 @@ public class FinishComboScript : MonoBehaviour
     /// receiver.
     /// </summary>
     public void GenFinishComboSkillEffect(){
-        GameObject newObject = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+        GameObject newObject = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation);
         newObject.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
     }
 }

@@ -22,7 +22,7 @@ public class FireGate : MonoBehaviour {
 		float time = timeAlive;
 		while (time > 0)
 		{
-			GameObject newKunai = Instantiate(fire, firePos.position, firePos.rotation) as GameObject;
+			Instantiate(fire, firePos.position, firePos.rotation);
 			SoundManager.Instance.MakeFireSound();
 			time -= timeDelay;
 			yield return new WaitForSeconds(timeDelay);

@@ -71,7 +71,7 @@ public class HidanCenterCombo : MonoBehaviour {
 				int indexSpawnPoint = Random.Range(0, pointRight.Length);
 				float pointX = Random.Range (pointXMin, pointXMax);
 				Vector2 pos = new Vector2(transform.position.x + pointX, pointY);
-				GameObject newEnemy = Instantiate(sticks[indexStick], pos, pointRight[0].rotation) as GameObject;
+				Instantiate(sticks[indexStick], pos, pointRight[0].rotation);
 			} 
 			else 
 			{
@@ -79,7 +79,7 @@ public class HidanCenterCombo : MonoBehaviour {
 				int indexSpawnPoint = Random.Range(0, pointRight.Length);
 				float pointX = Random.Range (pointXMin, pointXMax);
 				Vector2 pos = new Vector2(transform.position.x - pointX, pointY);
-				GameObject newEnemy = Instantiate(sticks[indexStick], pos, pointLeft[0].rotation) as GameObject;
+				Instantiate(sticks[indexStick], pos, pointLeft[0].rotation);
 			}
 			yield return new WaitForSeconds(sumonDelay);
 			time -= sumonDelay;

@@ -12,7 +12,7 @@ public class MUltiSkillGenerator : MonoBehaviour
     public void GenMultiSKillObject(){
 
         foreach(Transform point in skillPoints){
-            GameObject newObject = Instantiate(skillObject, point.position, point.rotation) as GameObject;
+            Instantiate(skillObject, point.position, point.rotation);
         }
     }
 }

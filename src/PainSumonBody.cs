@@ -41,7 +41,7 @@ public class PainSumonBody : MonoBehaviour {
 		{
 			MakeTenluaSound();
 		}
-		GameObject gameObject = Instantiate(sumonMonster, tenluaPoint[i].position, tenluaPoint[i].rotation) as GameObject;
+		Instantiate(sumonMonster, tenluaPoint[i].position, tenluaPoint[i].rotation);
 	}
 
 	public void Hide()

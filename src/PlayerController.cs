@@ -414,7 +414,7 @@ public class PlayerController : AbstractPlayerController {
         DataScript.Instance.UseItem();
         UI_Item.instance.UpdateItem();
         
-        GameObject newObject = Instantiate(throwItem, throwPosition.position, throwPosition.rotation) as GameObject;
+        Instantiate(throwItem, throwPosition.position, throwPosition.rotation);
         StartCoroutine("AutoReturnIdleAfterThrow");
     }
 

@@ -32,7 +32,7 @@ public class Pupet1 : MonoBehaviour {
 		{
 			for (int i = 0; i < kunaiPos.Length; i++)
 			{
-				GameObject newKunai = Instantiate(kunai, kunaiPos[i].position, kunaiPos[i].rotation) as GameObject;
+				Instantiate(kunai, kunaiPos[i].position, kunaiPos[i].rotation);
 			}
 			SoundManager.Instance.MakeSwordSound();
 			time -= timeDelay;

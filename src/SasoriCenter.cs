@@ -72,7 +72,7 @@ public class SasoriCenter : MonoBehaviour {
 			pointY = Random.Range (minYLeft, maxYLeft);
 			
 			Vector2 pos = new Vector2(pointLeft[0].position.x, pointY);
-			GameObject newEnemy = Instantiate(sticks[0], pos, pointLeft[0].rotation) as GameObject;
+			Instantiate(sticks[0], pos, pointLeft[0].rotation);
 
 			yield return new WaitForSeconds(sumonDelay);
 			time -= sumonDelay;

@@ -19,7 +19,7 @@ public class SkillHelper : MonoBehaviour {
     }
 
     public void SumonDestroyableObject(int i){
-        GameObject newObject = Instantiate(objects[i], transforms[i].position, transforms[i].rotation) as GameObject;
+        Instantiate(objects[i], transforms[i].position, transforms[i].rotation);
     }
 
     public void ShowObject(int i){

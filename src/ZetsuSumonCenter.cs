@@ -72,7 +72,7 @@ public class ZetsuSumonCenter : MonoBehaviour {
 				int indexSpawnPoint = Random.Range(0, pointRight.Length);
 				float pointX = Random.Range (pointXMin, pointXMax);
 				Vector2 pos = new Vector2(transform.position.x + pointX, pointY);
-				GameObject newEnemy = Instantiate(sticks[indexStick], pos, pointRight[0].rotation) as GameObject;
+				Instantiate(sticks[indexStick], pos, pointRight[0].rotation);
 			} 
 			else 
 			{
@@ -80,7 +80,7 @@ public class ZetsuSumonCenter : MonoBehaviour {
 				int indexSpawnPoint = Random.Range(0, pointRight.Length);
 				float pointX = Random.Range (pointXMin, pointXMax);
 				Vector2 pos = new Vector2(transform.position.x - pointX, pointY);
-				GameObject newEnemy = Instantiate(sticks[indexStick], pos, pointLeft[0].rotation) as GameObject;
+				Instantiate(sticks[indexStick], pos, pointLeft[0].rotation);
 			}
 			yield return new WaitForSeconds(sumonDelay);
 			time -= sumonDelay;
@@ -100,7 +100,7 @@ public class ZetsuSumonCenter : MonoBehaviour {
 
 	public void SumonGetsu()
 	{
-		GameObject newEnemy = Instantiate(getsu, getsuPos.position, getsuPos.rotation) as GameObject;
+		GameObject newEnemy = Instantiate(getsu, getsuPos.position, getsuPos.rotation);
 		Debug.Log (getsuPos.rotation.y);
 		if (getsuPos.rotation.y != 0)
 		{
