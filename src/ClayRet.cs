@@ -19,10 +19,6 @@ public class ClayRet : AbstractPlayerController {
 		animator = GetComponent<Animator>();
 	}
 
-	public ClayRet ()
-	{
-	}
-
 	void Update()
 	{
 		if (!nearEnemy && !isExplosion)
