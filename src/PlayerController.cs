@@ -119,7 +119,7 @@ public class PlayerController : AbstractPlayerController {
             AutoDefend();
         }
 
-        detector.DrawRay((Vector2)boxCollider.bounds.center, currentDirection == "right" ? Vector2.right : Vector2.left, attackLength);
+        detector.DrawRay(boxCollider.bounds.center, currentDirection == "right" ? Vector2.right : Vector2.left, attackLength);
     }
 
     /// <summary>
@@ -230,7 +230,7 @@ public class PlayerController : AbstractPlayerController {
         while (Vector2.Distance(gameObject.transform.position, target) > 0 && !stopMove) //stop when we reach the target
         {
             transform.position = Vector3.MoveTowards(transform.position, target, moveSpeed * Time.deltaTime);
-            hits = detector.DetectedCollision((Vector2)boxCollider.bounds.center, currentDirection == "right" ? Vector2.right : Vector2.left, attackLength);
+            hits = detector.DetectedCollision(boxCollider.bounds.center, currentDirection == "right" ? Vector2.right : Vector2.left, attackLength);
             if (hits.Length > 1 && !hasAttacked)
             {
                 foreach (RaycastHit2D cast in hits)
@@ -264,7 +264,7 @@ public class PlayerController : AbstractPlayerController {
     /// </summary>
     public virtual void CastAttack(){
         bool atkHit = false;
-        hits = detector.DetectedCollision((Vector2)boxCollider.bounds.center, currentDirection == "right" ? Vector2.right : Vector2.left, attackLength);
+        hits = detector.DetectedCollision(boxCollider.bounds.center, currentDirection == "right" ? Vector2.right : Vector2.left, attackLength);
         if(hits.Length > 1){
             foreach(RaycastHit2D cast in hits){
                 if(cast.collider.tag == "Enemy"){
@@ -545,7 +545,7 @@ public class PlayerController : AbstractPlayerController {
 
     public void UpdateHealthBar(){
         // Scales the bar on x. For example, 3 of 5 health gives 0.6.
-        float scaleRatio = (float)currentHealth / (float)maxHealth;
+        float scaleRatio = (float)currentHealth / maxHealth;
 		healthBar.transform.localScale = new Vector3(scaleRatio, 1, 1);
     }
 
